@@ -42,43 +42,35 @@ namespace CylaRix.Components.Windows.Wizards.Tests
         [Fact]
         public void NextMovesToTheTargetPageUnlessNoneIsNamedOrCancelIsSet()
         {
-            WizardButtonClickedEventArgs answer = new WizardButtonClickedEventArgs();
-            this.first.NextClicked += (s, e) => { e.TargetPage = answer.TargetPage; e.Cancel = answer.Cancel; };
-            this.host.ActivePage = this.first;
-
-            this.next.PerformClick();
-            Assert.Same(this.first, this.host.ActivePage);
-
-            answer.TargetPage = this.second;
-            answer.Cancel = true;
-            this.next.PerformClick();
-            Assert.Same(this.first, this.host.ActivePage);
-
-            answer.Cancel = false;
-            this.next.PerformClick();
-            Assert.Same(this.second, this.host.ActivePage);
-            Assert.False(this.host.Controls.Contains(this.first));
-            Assert.Null(this.first.ActiveHost);
+            this.AssertClickMovesToTargetPage(this.next, this.first, this.second, h => this.first.NextClicked += h);
         }
 
         [Fact]
         public void BackMovesToTheTargetPageUnlessNoneIsNamedOrCancelIsSet()
         {
+            this.AssertClickMovesToTargetPage(this.back, this.second, this.first, h => this.second.BackClicked += h);
+        }
+
+        private void AssertClickMovesToTargetPage(Button button, WizardPage from, WizardPage to,
+            Action<WizardButtonClickedEventHandler> subscribe)
+        {
             WizardButtonClickedEventArgs answer = new WizardButtonClickedEventArgs();
-            this.second.BackClicked += (s, e) => { e.TargetPage = answer.TargetPage; e.Cancel = answer.Cancel; };
-            this.host.ActivePage = this.second;
+            subscribe((s, e) => { e.TargetPage = answer.TargetPage; e.Cancel = answer.Cancel; });
+            this.host.ActivePage = from;
 
-            this.back.PerformClick();
-            Assert.Same(this.second, this.host.ActivePage);
+            button.PerformClick();
+            Assert.Same(from, this.host.ActivePage);
 
-            answer.TargetPage = this.first;
+            answer.TargetPage = to;
             answer.Cancel = true;
-            this.back.PerformClick();
-            Assert.Same(this.second, this.host.ActivePage);
+            button.PerformClick();
+            Assert.Same(from, this.host.ActivePage);
 
             answer.Cancel = false;
-            this.back.PerformClick();
-            Assert.Same(this.first, this.host.ActivePage);
+            button.PerformClick();
+            Assert.Same(to, this.host.ActivePage);
+            Assert.False(this.host.Controls.Contains(from));
+            Assert.Null(from.ActiveHost);
         }
 
         [Fact]
