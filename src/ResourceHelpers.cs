@@ -1,7 +1,6 @@
 #region Using directives
 
 using System;
-using System.Text;
 using System.Resources;
 using System.Globalization;
 using System.Reflection;

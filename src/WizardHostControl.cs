@@ -297,8 +297,7 @@ namespace CylaRix.Components.Windows.Wizards
         {
             // The host's Location is relative to its parent, so this lines up only when the host
             // sits directly on the form.
-            Point currentWindowPos = this.FindForm().PointToScreen(this.Location);
-            this.smokeForm.Location = currentWindowPos;
+            this.smokeForm.Location = this.FindForm().PointToScreen(this.Location);
         }
 
         /// <summary>
@@ -308,7 +307,7 @@ namespace CylaRix.Components.Windows.Wizards
         private void FadeOpacity(Form form, double start, double finish, int steps, int period)
         {
             int sleepTime = (period / steps);
-            double increment = (finish - start) / (double)steps;
+            double increment = (finish - start) / steps;
 
             form.Opacity = start;
 
